@@ -39,8 +39,8 @@ public class RowsIconMenu : ComponentBase
             {
                 menuBuilder.OpenElement(5, "span");
                 // Each closure captures its own loop variable, so every span invokes the OnClick
-                // of its own entry; a null OnClick makes the click do nothing.
-                menuBuilder.AddAttribute(6, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { content.OnClick?.Invoke(); }));
+                // of its own entry, if any, then closes the menu.
+                menuBuilder.AddAttribute(6, "onclick", EventCallback.Factory.Create<MouseEventArgs>(this, () => { content.OnClick?.Invoke(); Toggle(); }));
                 menuBuilder.AddAttribute(7, "class", "context-menu-item " + content.Class);
                 menuBuilder.AddAttribute(8, "style", content.Style);
                 menuBuilder.AddAttribute(9, "title", content.Label);
