@@ -67,13 +67,15 @@ public class InputsTests : BunitContext
     }
 
     [Fact]
-    public void DoubleInputParsesACommaOnChangeOnlyAndBindsBlankAsNull()
+    public void DoubleInputParsesACommaOnChangeOnlyKeepsTheValueOnInvalidTextAndBindsBlankAsNull()
     {
         double? bound = 1;
         var input = Render<DoubleInput>(p => p.Add(c => c.ValueChanged, (double? v) => bound = v));
         input.Find("input").Input("9");
         Assert.Equal(1, bound);
         input.Find("input").Change("3,5");
+        Assert.Equal(3.5, bound);
+        input.Find("input").Change("abc");
         Assert.Equal(3.5, bound);
         input.Find("input").Change(" ");
         Assert.Null(bound);

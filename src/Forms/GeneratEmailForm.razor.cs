@@ -123,7 +123,7 @@ public class GeneratEmailForm : ComponentBase
             return;
         }
         
-        var emailsAddresses = Destinataires.Split(";");
+        var emailsAddresses = Destinataires.Split(";", StringSplitOptions.TrimEntries);
         var email = new EmailComponentData()
         {
             EmailAddresses = emailsAddresses,

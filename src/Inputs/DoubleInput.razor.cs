@@ -33,10 +33,9 @@ public class DoubleInput : AComponentBase<double?>
             // rules.
             changedValue = changedValue.Replace(",", ".");
             Double val = 0;
-            // The result of TryParse is ignored, so invalid text such as "abc" is bound as 0
-            // rather than rejected.
-            Double.TryParse(changedValue,NumberStyles.Float,CultureInfo.GetCultureInfo("en-US"),  out val);
-            BoundValue = val;
+            // Invalid text such as "abc" is not bound, so the previous value is kept.
+            if (Double.TryParse(changedValue,NumberStyles.Float,CultureInfo.GetCultureInfo("en-US"),  out val))
+                BoundValue = val;
         }
         else
             BoundValue = null;
