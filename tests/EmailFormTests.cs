@@ -23,11 +23,11 @@ public class EmailFormTests : BunitContext
         form.FindAll(".email-error").Select(e => e.TextContent).ToArray();
 
     [Fact]
-    public void EnvoyerHandsTheSplitAddressesSubjectAndMessageOn()
+    public async Task EnvoyerHandsTheSplitAddressesSubjectAndMessageOn()
     {
         var form = RenderForm();
         Fill(form, "a@x.com;b@y.fr", "Objet", "Bonjour");
-        form.Find("button").Click();
+        await form.Find("button").ClickAsync(new());
 
         var email = Assert.Single(_sent);
         Assert.Equal(["a@x.com", "b@y.fr"], email.EmailAddresses);
@@ -37,20 +37,20 @@ public class EmailFormTests : BunitContext
     }
 
     [Fact]
-    public void InvalidFieldsShowTheirErrorsUntilFixed()
+    public async Task InvalidFieldsShowTheirErrorsUntilFixed()
     {
         var form = RenderForm();
-        form.Find("button").Click();
+        await form.Find("button").ClickAsync(new());
         Assert.Equal(["Le champ destinataire est vide", "Le champ objet est vide", "Le champ message est vide"], Errors(form));
 
         Fill(form, "a@x", "Objet", "Bonjour");
-        form.Find("button").Click();
+        await form.Find("button").ClickAsync(new());
         Assert.StartsWith("Un email n'est pas correct", Errors(form)[0]);
         Assert.Equal(["", ""], Errors(form)[1..]);
         Assert.Empty(_sent);
 
         form.FindAll("input")[0].Input("a@x.com");
-        form.Find("button").Click();
+        await form.Find("button").ClickAsync(new());
         Assert.Equal(["", "", ""], Errors(form));
         Assert.Single(_sent);
     }
@@ -63,7 +63,7 @@ public class EmailFormTests : BunitContext
         await form.InvokeAsync(form.Instance.Clear);
 
         Assert.All(form.FindAll("input, textarea"), f => Assert.Equal("", f.GetAttribute("value") ?? ""));
-        form.Find("button").Click();
+        await form.Find("button").ClickAsync(new());
         Assert.All(Errors(form), e => Assert.EndsWith("est vide", e));
         Assert.Empty(_sent);
     }
