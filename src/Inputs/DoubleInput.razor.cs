@@ -14,13 +14,13 @@ public class DoubleInput : AComponentBase<double?>
         builder.OpenElement(0, "input");
         builder.AddAttribute(1, "type", "text");
         builder.AddAttribute(2, "class", Class + " " + (ReadOnly ? "disabled" : ""));
-        builder.AddAttribute(3, "value", (object?)Value);
+        builder.AddAttribute(3, "value", Value);
         builder.AddAttribute(4, "placeholder", Placeholder);
         builder.AddAttribute(5, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, OnChangeEvent));
         builder.AddAttribute(6, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, OnInputEvent));
         builder.AddAttribute(7, "disabled", ReadOnly);
-        builder.AddAttribute(8, "max", (object)double.MaxValue);
-        builder.AddAttribute(9, "min", (object)double.MinValue);
+        builder.AddAttribute(8, "max", double.MaxValue);
+        builder.AddAttribute(9, "min", double.MinValue);
         builder.CloseElement();
     }
 

@@ -14,13 +14,13 @@ public class LongInput : AComponentBase<long?>
         builder.AddAttribute(1, "type", "number");
         builder.AddAttribute(2, "step", "1");
         builder.AddAttribute(3, "class", Class + " " + (ReadOnly ? "disabled" : ""));
-        builder.AddAttribute(4, "value", (object?)Value);
+        builder.AddAttribute(4, "value", Value);
         builder.AddAttribute(5, "placeholder", Placeholder);
         builder.AddAttribute(6, "onchange", EventCallback.Factory.Create<ChangeEventArgs>(this, OnChangeEvent));
         builder.AddAttribute(7, "oninput", EventCallback.Factory.Create<ChangeEventArgs>(this, OnInputEvent));
         builder.AddAttribute(8, "disabled", ReadOnly);
-        builder.AddAttribute(9, "max", (object)long.MaxValue);
-        builder.AddAttribute(10, "min", (object)long.MinValue);
+        builder.AddAttribute(9, "max", long.MaxValue);
+        builder.AddAttribute(10, "min", long.MinValue);
         builder.CloseElement();
     }
 
