@@ -123,10 +123,9 @@ public class GeneratEmailForm : ComponentBase
             return;
         }
         
-        var emailsAddresses = Destinataires.Split(";", StringSplitOptions.TrimEntries);
         var email = new EmailComponentData()
         {
-            EmailAddresses = emailsAddresses,
+            EmailAddresses = Destinataires.Split(";", StringSplitOptions.TrimEntries),
             Object = Object,
             Message = Message
         };
@@ -159,8 +158,7 @@ public class GeneratEmailForm : ComponentBase
             // Newlines are removed before matching and the cleaned string is kept, so addresses
             // typed on separate lines only pass when also separated by ";".
             Destinataires = Destinataires.Replace("\n", "");
-            var isCorrect = strongRegex.Match(Destinataires).Success;
-            if(!isCorrect)
+            if(!strongRegex.Match(Destinataires).Success)
             {
                 _errorDestinataire = "Un email n'est pas correct ou les emails ne sont pas séparé par un \";\"";
                 hasError = true;

@@ -32,9 +32,8 @@ public class AreaInput : AComponentBase<string>
 
     public async Task OnChangeEvent(ChangeEventArgs arg)
     {
-        var changedValue = arg?.Value?.ToString();
         // Null event value becomes a null string, which the parent receives as-is.
-        BoundValue = changedValue;
+        BoundValue = arg?.Value?.ToString();
         OnChange?.Invoke();
 
         if (OnChangeAsync != null)
@@ -47,8 +46,7 @@ public class AreaInput : AComponentBase<string>
     /// </summary>
     private async Task OnInputEvent(ChangeEventArgs arg)
     {
-        var changedValue = arg?.Value?.ToString();
-        BoundValue = changedValue;
+        BoundValue = arg?.Value?.ToString();
         OnInput?.Invoke();
 
         if (OnInputAsync != null)

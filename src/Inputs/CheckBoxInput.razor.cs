@@ -29,8 +29,7 @@ public class CheckBoxInput : AComponentBase<bool>
             BoundValue = false;
         else
         {
-            bool val = false;
-            bool.TryParse(changedValue, out val);
+            bool.TryParse(changedValue, out var val);
             BoundValue = val;
         }
         

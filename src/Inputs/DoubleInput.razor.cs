@@ -32,9 +32,8 @@ public class DoubleInput : AComponentBase<double?>
             // Either separator is accepted: "3,5" becomes "3.5" and parses as 3.5 under en-US
             // rules.
             changedValue = changedValue.Replace(",", ".");
-            Double val = 0;
             // Invalid text such as "abc" is not bound, so the previous value is kept.
-            if (Double.TryParse(changedValue,NumberStyles.Float,CultureInfo.GetCultureInfo("en-US"),  out val))
+            if (Double.TryParse(changedValue,NumberStyles.Float,CultureInfo.GetCultureInfo("en-US"),  out var val))
                 BoundValue = val;
         }
         else

@@ -30,10 +30,9 @@ public class IntInput : AComponentBase<int?>
         string changedValue = eventArgs?.Value?.ToString()!;
         if (!string.IsNullOrWhiteSpace(changedValue))
         {
-            int val=0;
             // Parses en-US numbers with group separators, so "1,000" gives 1000; failed parses,
             // including values beyond Int32, bind 0.
-            Int32.TryParse(changedValue,NumberStyles.Number,CultureInfo.GetCultureInfo("en-US"),  out val);
+            Int32.TryParse(changedValue,NumberStyles.Number,CultureInfo.GetCultureInfo("en-US"),  out var val);
             BoundValue = val;
         }
         else
@@ -51,10 +50,9 @@ public class IntInput : AComponentBase<int?>
         string changedValue = eventArgs?.Value?.ToString()!;
         if (!string.IsNullOrWhiteSpace(changedValue))
         {
-            int val=0;
             // This path parses with the current culture and default integer style, so "1,000"
             // fails here and binds 0 until the change event re-parses it.
-            Int32.TryParse(changedValue, out val);
+            Int32.TryParse(changedValue, out var val);
             BoundValue = val;
         }
         else

@@ -29,10 +29,9 @@ public class LongInput : AComponentBase<long?>
         string changedValue = eventArgs?.Value?.ToString()!;
         if (!string.IsNullOrWhiteSpace(changedValue))
         {
-            long val=0;
             // Parses en-US numbers with group separators; failure or overflow past Int64 binds 0,
             // while blank input binds null.
-            Int64.TryParse(changedValue,NumberStyles.Number,CultureInfo.GetCultureInfo("en-US"),  out val);
+            Int64.TryParse(changedValue,NumberStyles.Number,CultureInfo.GetCultureInfo("en-US"),  out var val);
             BoundValue = val;
         }
         else
@@ -50,10 +49,9 @@ public class LongInput : AComponentBase<long?>
         string changedValue = eventArgs?.Value?.ToString()!;
         if (!string.IsNullOrWhiteSpace(changedValue))
         {
-            long val=0;
             // Current-culture parse without thousands separators, so intermediate values can
             // differ from those bound by the change handler.
-            Int64.TryParse(changedValue, out val);
+            Int64.TryParse(changedValue, out var val);
             BoundValue = val;
         }
         else
