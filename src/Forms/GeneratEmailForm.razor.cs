@@ -42,7 +42,7 @@ public class GeneratEmailForm : ComponentBase
         builder.AddMarkupContent(6, "<div>Destinataires :</div>\n            ");
         builder.OpenElement(7, "div");
         builder.AddAttribute(8, "class", "email-error");
-        // Each error text is refreshed by checkData on every click, so an empty string hides the
+        // Each error text is refreshed by HasErrors on every click, so an empty string hides the
         // message once the field is fixed.
         builder.AddContent(9, _errorDestinataire);
         builder.CloseElement();
@@ -117,7 +117,7 @@ public class GeneratEmailForm : ComponentBase
     /// </summary>
     private async Task Click()
     {
-        if(checkData())
+        if(HasErrors())
         {
             await UpdateView();
             return;
@@ -137,10 +137,10 @@ public class GeneratEmailForm : ComponentBase
     }
 
     /// <summary>
-    /// Returns true when at least one field is invalid, the reverse of a typical IsValid; all three
-    /// fields are always checked so every error shows at once.
+    /// Returns true when at least one field is invalid; all three fields are always checked so every
+    /// error shows at once.
     /// </summary>
-    private bool checkData()
+    private bool HasErrors()
     {
         _errorDestinataire = "";
         _errorObject = "";
