@@ -154,11 +154,11 @@ public class GeneratEmailForm : ComponentBase
         }
         else
         {
-            Regex strongRegex = new Regex(@"^((([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+); *)*)(([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+))$");
+            Regex emailsRegex = new Regex(@"^((([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+); *)*)(([\w\.\-]+)@([\w\-]+)((\.(\w){2,})+))$");
             // Newlines are removed before matching and the cleaned string is kept, so addresses
             // typed on separate lines only pass when also separated by ";".
             Destinataires = Destinataires.Replace("\n", "");
-            if(!strongRegex.Match(Destinataires).Success)
+            if(!emailsRegex.Match(Destinataires).Success)
             {
                 _errorDestinataire = "Un email n'est pas correct ou les emails ne sont pas séparé par un \";\"";
                 hasError = true;
